@@ -3,7 +3,7 @@
 src/config.xml names, at the address its downloadPath URLs give, with HTTP Range support and a
 slow rate so that progress can be watched. The files are made here, random bytes of the
 configured sizes, under stubs/run/www; nginx runs in the foreground until stopped."""
-import os, sys, xml.etree.ElementTree as ET
+import os, xml.etree.ElementTree as ET
 from urllib.parse import urlsplit
 
 here = os.path.dirname(os.path.abspath(__file__))
