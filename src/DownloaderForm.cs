@@ -155,6 +155,8 @@ namespace Launcher
 
         private void btnDownload_Click(object sender, EventArgs e)
         {
+            if (GameIndex < 0)
+                return;
             string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // Layout is the executable's folder, a fixed subfolder, then the title, then the
             // client version.
@@ -279,7 +281,7 @@ namespace Launcher
             // StartDownload, which resets the index to 0.
             if (e.ErrorMessage != null)
             {
-                MessageBox.Show(e.ErrorMessage.ToString(), "Error", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                MessageBox.Show(e.ErrorMessage.ToString(), "Error", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 ActiveFormControl();
                 return;
             }
