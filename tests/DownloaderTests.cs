@@ -31,18 +31,24 @@ public class DownloaderTests : IClassFixture<DownloaderTests.CloseAtEnd>
 
     static DownloaderForm Start()
     {
-        Thread ui = new Thread(() => typeof(DownloaderForm).Assembly.EntryPoint.Invoke(null, null));
+        ManualResetEvent loaded = new ManualResetEvent(false);
+        int index = 0;
+        Thread ui = new Thread(() =>
+        {
+            // Load handlers run in order, so this one runs once the program's own has returned.
+            DownloaderForm.Instance.Load += (s, e) =>
+            {
+                index = DownloaderForm.Instance.GameIndex;
+                loaded.Set();
+            };
+            typeof(DownloaderForm).Assembly.EntryPoint.Invoke(null, null);
+        });
         ui.SetApartmentState(ApartmentState.STA);
         ui.IsBackground = true;
         ui.Start();
-        while (Application.OpenForms.Count == 0)
-            Thread.Sleep(100);
-        DownloaderForm f = (DownloaderForm)Application.OpenForms[0];
-        // The UI thread runs this between messages, so once the labels are there, Load is done.
-        while ((bool)f.Invoke((Func<bool>)(() => f.labelGame == null)))
-            Thread.Sleep(100);
-        indexAtStart = f.GameIndex;
-        return f;
+        loaded.WaitOne();
+        indexAtStart = index;
+        return DownloaderForm.Instance;
     }
 
     static T Ui<T>(Func<T> f)
