@@ -110,7 +110,7 @@ namespace Launcher
                 labelGame[cnt].Name = lblName;
                 labelGame[cnt].Size = new System.Drawing.Size(150, 20);
                 labelGame[cnt].TabIndex = cnt + 1;
-                labelGame[cnt].Text = config.GameInfo[cnt].title.ToString();
+                labelGame[cnt].Text = config.GameInfo[cnt].title;
 
                 // lblName is declared inside the loop, so each handler captures its own label's
                 // name.
@@ -261,10 +261,10 @@ namespace Launcher
             // Truncated, not rounded: 0.999 shows as 99.
             progressDownload.Value = int.Parse(Math.Truncate(currFilePercentage * 100).ToString());
 
-            float totalPercentage = (float)(ReceivedBytes + existingLength) / (float)TotalBytes;
+            float totalPercentage = (float)(ReceivedBytes + existingLength) / TotalBytes;
             progressDownloadTotal.Value = int.Parse(Math.Truncate(totalPercentage * 100).ToString());
 
-            string netSpeed = ConvertBytes(e.DownloadSpeedBytesPerSec).ToString() + "/s";
+            string netSpeed = ConvertBytes(e.DownloadSpeedBytesPerSec) + "/s";
             // Remaining total bytes divided by current speed; zero speed gives 0 to avoid dividing
             // by zero. E.g. 50 MB left at 1 MB/s is 50 s, shown as "00:00:50".
             string restTime = ConvertSeconds(e.DownloadSpeedBytesPerSec == 0 ? 0 : (TotalBytes - ReceivedBytes - existingLength) / e.DownloadSpeedBytesPerSec);
@@ -281,7 +281,7 @@ namespace Launcher
             // StartDownload, which resets the index to 0.
             if (e.ErrorMessage != null)
             {
-                MessageBox.Show(e.ErrorMessage.ToString(), "Error", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                MessageBox.Show(e.ErrorMessage, "Error", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 ActiveFormControl();
                 return;
             }
