@@ -127,7 +127,6 @@ namespace Launcher
 
         private void labelClick(string lblName)
         {
-            int lblIndex = -1;
             for (int i = 0; i < labelGame.Length; i++)
             {
                 labelGame[i].BackColor = System.Drawing.Color.Transparent;
@@ -138,8 +137,7 @@ namespace Launcher
                     labelGame[i].BackColor = System.Drawing.Color.FromArgb(53, 79, 104);
                     labelGame[i].ForeColor = System.Drawing.Color.White;
                     this.BackgroundImage = config.GameInfo[i].bgImage;
-                    lblIndex = i;
-                    setGameInfo(lblIndex);
+                    setGameInfo(i);
                 }
             }
         }
@@ -259,10 +257,10 @@ namespace Launcher
 
             float currFilePercentage = (float)e.BytesReceived / e.TotalBytesToReceive;
             // Truncated, not rounded: 0.999 shows as 99.
-            progressDownload.Value = int.Parse(Math.Truncate(currFilePercentage * 100).ToString());
+            progressDownload.Value = (int)(currFilePercentage * 100);
 
             float totalPercentage = (float)(ReceivedBytes + existingLength) / TotalBytes;
-            progressDownloadTotal.Value = int.Parse(Math.Truncate(totalPercentage * 100).ToString());
+            progressDownloadTotal.Value = (int)(totalPercentage * 100);
 
             string netSpeed = ConvertBytes(e.DownloadSpeedBytesPerSec) + "/s";
             // Remaining total bytes divided by current speed; zero speed gives 0 to avoid dividing
