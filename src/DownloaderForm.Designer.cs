@@ -214,7 +214,7 @@ namespace Launcher
             this.ShowIcon = true;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "SolsaNor Games Downloader";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.DownloaderForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.gameIconBox)).EndInit();
             this.ResumeLayout(false);
         }

@@ -89,7 +89,7 @@ namespace Launcher
         }
         #endregion
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void DownloaderForm_Load(object sender, EventArgs e)
         {
             config.InitializeApplication();
 
@@ -114,7 +114,7 @@ namespace Launcher
 
                 // lblName is declared inside the loop, so each handler captures its own label's
                 // name.
-                labelGame[cnt].Click += (m, h) =>
+                labelGame[cnt].Click += (s, args) =>
                 {
                     labelClick(lblName);
                 };
