@@ -46,7 +46,8 @@ public class DownloaderTests : IClassFixture<DownloaderTests.CloseAtEnd>
         ui.SetApartmentState(ApartmentState.STA);
         ui.IsBackground = true;
         ui.Start();
-        loaded.WaitOne();
+        if (!loaded.WaitOne(30000))
+            throw new TimeoutException("The window did not load");
         indexAtStart = index;
         return DownloaderForm.Instance;
     }
