@@ -32,15 +32,10 @@ public class DownloaderTests : IClassFixture<DownloaderTests.CloseAtEnd>
     static DownloaderForm Start()
     {
         ManualResetEvent loaded = new ManualResetEvent(false);
-        int index = 0;
         Thread ui = new Thread(() =>
         {
             // Load handlers run in order, so this one runs once the program's own has returned.
-            DownloaderForm.Instance.Load += (s, e) =>
-            {
-                index = DownloaderForm.Instance.GameIndex;
-                loaded.Set();
-            };
+            DownloaderForm.Instance.Load += (s, e) => loaded.Set();
             typeof(DownloaderForm).Assembly.EntryPoint.Invoke(null, null);
         });
         ui.SetApartmentState(ApartmentState.STA);
@@ -48,7 +43,7 @@ public class DownloaderTests : IClassFixture<DownloaderTests.CloseAtEnd>
         ui.Start();
         if (!loaded.WaitOne(30000))
             throw new TimeoutException("The window did not load");
-        indexAtStart = index;
+        indexAtStart = DownloaderForm.Instance.GameIndex;
         return DownloaderForm.Instance;
     }
 
